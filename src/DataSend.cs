@@ -5,6 +5,7 @@
  */
 using UnityEngine;
 using Cross.WebService;
+using Utility = Cross.Utility;
 
 //	検証結果をPOSTするスクリプト
 public class DataSend

@@ -1,4 +1,5 @@
 using Cross.WebService;
+using Utility = Cross.Utility;
 using UnityEngine;
 
 public class LoginTimer : MonoBehaviour
@@ -121,11 +122,11 @@ public class LoginTimer : MonoBehaviour
     {
         Service.InsertCommonHistory
        (type: 2,
-       generateId: Utility.GenerateId,
-       gameStartTime: null,
-       stageNum: null,
-       s: OneLoginSecond,
-       c: OnePlayCount
+       string01: Utility.GenerateId,
+       string02: null,
+       int01: null,
+       int02: OneLoginSecond,
+       int03: OnePlayCount
        );
     }
 }

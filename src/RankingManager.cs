@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Cross.WebService;
+using Utility = Cross.Utility;
 using UnityEngine;
 using UnityEngine.UI;
 

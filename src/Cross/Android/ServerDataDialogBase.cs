@@ -275,7 +275,7 @@ namespace Cross.Android
                                                             , dialogDto.titleEn
                                                             , dialogDto.messageEn
                                                             , dialogDto.leftActive != null && dialogDto.leftActive == 0 ? null : new AlertDialog.Paramater.Button(dialogDto.leftTextEn, gameObject, "LeftButtonListner", id)
-                                                            , dialogDto.centerActive != null && dialogDto.centerActive == 0 ? null : new AlertDialog.Paramater.Button(dialogDto.centerText, gameObject, "CenterButtonListner", id)
+                                                            , dialogDto.centerActive != null && dialogDto.centerActive == 0 ? null : new AlertDialog.Paramater.Button(dialogDto.centerTextEn, gameObject, "CenterButtonListner", id)
                                                             , dialogDto.rightActive != null && dialogDto.rightActive == 0 ? null : new AlertDialog.Paramater.Button(dialogDto.rightTextEn, gameObject, "RightButtonListner", id)
                                                                                                         );
                 }
@@ -308,7 +308,7 @@ namespace Cross.Android
                     if (DialogJsonObject == null)
                         return;
                 };
-                Service.LoadDialog(action);
+                WebService.Service.LoadDialog(action);
             }
             else
             {
@@ -369,9 +369,7 @@ namespace Cross.Android
         {
             if (dialogDto == null)
                 return;
-            // Center and right take their int and string arguments from the left fields, so a URL
-            // for any button comes from leftString.
-            OnCommonButton(dialogDto.centerType, dialogDto.leftInt, dialogDto.leftString);
+            OnCommonButton(dialogDto.centerType, dialogDto.centerInt, dialogDto.centerString);
         }
 
         public virtual void OnRightButton()
@@ -383,7 +381,7 @@ namespace Cross.Android
         {
             if (dialogDto == null)
                 return;
-            OnCommonButton(dialogDto.rightType, dialogDto.leftInt, dialogDto.leftString);
+            OnCommonButton(dialogDto.rightType, dialogDto.rightInt, dialogDto.rightString);
         }
 
         /// <summary>
