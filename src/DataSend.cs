@@ -1,7 +1,7 @@
 /*
  * Static helpers send stage results to the web history service. The first passes a full set of
  * stage statistics and a caller's callback with a leading value of 1. The second sends only basic
- * arcade results with a leading value of 5. The ranking method has an empty body.
+ * arcade results with a leading value of 5. The ranking method sends the score and the total.
  */
 using UnityEngine;
 using Cross.WebService;
@@ -66,5 +66,7 @@ public class DataSend
 
     public static void SendRanking(int allStageScore, int totalScore)
     {
+        RankingService.UpdateScore(allStageScore, null, null, null);
+        RankingService.UpdateTotal(totalScore, null, null, null);
     }
 }

@@ -43,12 +43,12 @@ public class GooglePlayGamesManager : SingletonDontDestroy<GooglePlayGamesManage
 				googlePlaySignIn = true;
 
 				
-				action.Invoke();
+				if (action != null) action.Invoke();
 
 			
 
 			}else{
-				action.Invoke();
+				if (action != null) action.Invoke();
 			}
 
 			

@@ -13,11 +13,8 @@ public class MyMainManager : MonoBehaviour {
 	public int nowSelectPlayerColor;
 	[HideInInspector]
 	public readonly int stageMax = 40;
-	/// <summary>
-	/// These arrays hold 25 and 20 entries, but the loops that fill them run to stageMax (40).
-	/// </summary>
-	public int[] bestScores = new int[25];
-	public int[] bestRates = new int[25];
+	public int[] bestScores = new int[40];
+	public int[] bestRates = new int[40];
 	public int soundOn;
 	public bool videoBonusFlag;
 
@@ -26,7 +23,7 @@ public class MyMainManager : MonoBehaviour {
 	string playerColorPrefsString = "PlayerColor";
 	string soundPrefsString = "Sound";
 
-	public bool[] stageClearFlag = new bool[20];
+	public bool[] stageClearFlag = new bool[40];
 	string stageClearFlagString = "StageClearFlag";
 
 	void Awake() {

@@ -42,6 +42,8 @@ public class MyScoreBoardManager : MonoBehaviour {
 
 	[SerializeField]
 	GameObject bestScoreText;
+	[SerializeField]
+	LoadHistoryCommonManager loadHistoryCommonManager;
 
 	public void StartUp() {
 		stageText.text = "Stage " + (MyMainManager.Instance.nowSelectStageNum + 1);
@@ -236,7 +238,7 @@ public class MyScoreBoardManager : MonoBehaviour {
 			MyGameManager.instance.nowScore, MyGameManager.instance.timeCount, MyGameManager.instance.myStageManager.startHaveBallCount,
 			MyGameManager.instance.myStageManager.haveBallCount, resultType == ResultType.Failure_NotEnoughBall ? 1 : 0, 
 			resultType == ResultType.Failure_TrapGlassInBall ? 1 : 0, MyGameManager.instance.myStageManager.startHaveBallCount - MyGameManager.instance.myStageManager.haveBallCount,
-			MyGameManager.instance.successBallCount, (int)Mathf.Round (Vector3.Magnitude (MyGameManager.instance.myStageManager.windDilection)), rate == 3 ? 1 : 0, rate == 2 ? 1 : 0, rate == 1 ? 1 : 0, null);
+			MyGameManager.instance.successBallCount, (int)Mathf.Round (Vector3.Magnitude (MyGameManager.instance.myStageManager.windDilection)), rate == 3 ? 1 : 0, rate == 2 ? 1 : 0, rate == 1 ? 1 : 0, loadHistoryCommonManager.ServerScoreActive);
 		resulting = false;
 
 		MainManagerC.ShowInterstitial ();
@@ -248,5 +250,7 @@ public class MyScoreBoardManager : MonoBehaviour {
 		}
 		Debug.Log ("sssssssss" + totalScore);
 		GooglePlayGamesManager.GooglePlayScoreSet (totalScore, "YOUR_LEADERBOARD_ID");
+		RankingManager.TotatlScore += MyGameManager.instance.nowScore;
+		DataSend.SendRanking (totalScore, RankingManager.TotatlScore);
 	}
 }

@@ -1214,6 +1214,7 @@ namespace Cross.Android.Ad
             // The controller is registered before any state changes, presumably so native
             // callbacks routed through AdManager can find it.
             AdManager.RegisterAdController(this);
+            AddAdControllerList(this);
 
             this.load = load;
             this.show = show;
@@ -1336,6 +1337,7 @@ namespace Cross.Android.Ad
             }
 
             AdManager.RegisterAdController(this);
+            AddAdControllerList(this);
 
             IsLoaded = false;
 
@@ -1574,6 +1576,7 @@ namespace Cross.Android.Ad
             showTimeOut = timeOut;
 
             AdManager.RegisterAdController(this);
+            AddAdControllerList(this);
 
             switch (adType)
             {
