@@ -254,9 +254,12 @@ namespace UnityEngine
         public static void LoadLevel(string name) { pendingLevel = Scenes.FindIndex(s => s.Key == name); }
 
         /// <summary>Loads a scene at once: non-kept objects go, the builder makes the new ones, then they wake.</summary>
+        public static int LoadCount { get; private set; }
+
         public static void LoadNow(int index)
         {
             pendingLevel = -1;
+            LoadCount++;
             foreach (GameObject go in Objects.ToArray())
                 if (!go.destroyed && go.transform.parent == null && !go.keep) go.DestroyNow();
             Application.loadedLevel = index;
@@ -395,6 +398,7 @@ namespace UnityEngine
             while (fixedClock >= Time.fixedDeltaTime && Time.timeScale > 0f)
             {
                 fixedClock -= Time.fixedDeltaTime;
+                foreach (GameObject o in Objects.ToArray()) if (o.activeInHierarchy && o.GetComponent<Rigidbody>() is Rigidbody body) body.Step(Time.fixedDeltaTime);
                 foreach (MonoBehaviour mb in Behaviours().ToArray()) if (mb.started) Send(mb, "FixedUpdate");
             }
 

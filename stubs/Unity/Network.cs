@@ -16,11 +16,16 @@ namespace UnityEngine
     public class WWW : CustomYieldInstruction
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+        static int inFlight;
         volatile bool done;
+
+        /// <summary>Requests not yet answered (not a Unity API): the start waits on them so game time does not run ahead.</summary>
+        public static int InFlight { get { return inFlight; } }
 
         public WWW(string url, WWWForm form)
         {
             this.url = url;
+            System.Threading.Interlocked.Increment(ref inFlight);
             Task.Run(async () =>
             {
                 try
@@ -33,6 +38,7 @@ namespace UnityEngine
                 }
                 catch (Exception e) { error = e.Message; text = string.Empty; }
                 done = true;
+                System.Threading.Interlocked.Decrement(ref inFlight);
             });
         }
 

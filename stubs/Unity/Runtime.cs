@@ -170,6 +170,13 @@ namespace UnityEngine
         public Vector3 velocity, angularVelocity;
         public bool useGravity = true, isKinematic;
         public void AddForce(Vector3 force) { velocity += force * Time.fixedDeltaTime; }
+        /// <summary>Moves the body by its velocity and gravity only; what it touches the start reports.</summary>
+        internal void Step(float dt)
+        {
+            if (isKinematic) return;
+            if (useGravity) velocity += new Vector3(0f, -9.81f, 0f) * dt;
+            transform.position = transform.position + velocity * dt;
+        }
     }
 
     public class Collider : Component { }

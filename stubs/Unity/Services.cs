@@ -29,7 +29,7 @@ namespace UnityEngine.Advertisements
         public static void Show(string zoneId, ShowOptions options)
         {
             showing = options ?? new ShowOptions();
-            Debug.Log("Unity Ads video playing");
+            AndroidDevice.Log.Add("Unity Ads video playing");
         }
 
         /// <summary>The video stand-in reports how the shown video ended; false when none is showing.</summary>
@@ -69,7 +69,7 @@ namespace UnityEngine
             public ILocalUser localUser { get { return this; } }
             public bool authenticated { get { return false; } }
             public void Authenticate(Action<bool> callback) { callback(false); }
-            public void ReportScore(long score, string board, Action<bool> callback) { callback(false); }
+            public void ReportScore(long score, string board, Action<bool> callback) { AndroidDevice.Log.Add("leaderboard " + board + " score " + score + " refused (no platform active)"); callback(false); }
             public void ShowLeaderboardUI() { }
         }
 
@@ -95,18 +95,18 @@ namespace GooglePlayGames
         public bool authenticated { get { return signedIn; } }
         public void Authenticate(Action<bool> callback)
         {
-            Engine.Post(() => { signedIn = SignInSucceeds; Debug.Log("Google Play Games sign-in " + (signedIn ? "succeeded" : "failed")); callback(signedIn); });
+            Engine.Post(() => { signedIn = SignInSucceeds; AndroidDevice.Log.Add("Google Play Games sign-in " + (signedIn ? "succeeded" : "failed")); callback(signedIn); });
         }
         public void SignOut() { signedIn = false; }
         public void ReportScore(long score, string board, Action<bool> callback)
         {
             if (signedIn && (!Scores.ContainsKey(board) || Scores[board] < score)) Scores[board] = score;
-            Debug.Log("leaderboard " + board + " score " + score + (signedIn ? " reported" : " refused (not signed in)"));
+            AndroidDevice.Log.Add("leaderboard " + board + " score " + score + (signedIn ? " reported" : " refused (not signed in)"));
             callback(signedIn);
         }
         public void ShowLeaderboardUI()
         {
-            foreach (var s in Scores) Debug.Log("leaderboard " + s.Key + ": " + s.Value);
+            foreach (var s in Scores) AndroidDevice.Log.Add("leaderboard " + s.Key + ": " + s.Value);
         }
     }
 }
@@ -121,7 +121,7 @@ public static class AppLovin
     public static void InitializeSdk() { }
     public static void LoadRewardedInterstitial() { }
     public static bool IsIncentInterstitialReady() { return Ready; }
-    public static void ShowRewardedInterstitial() { showing = true; Debug.Log("AppLovin video playing"); }
+    public static void ShowRewardedInterstitial() { showing = true; AndroidDevice.Log.Add("AppLovin video playing"); }
     public static void SetUnityAdListener(string gameObjectName) { listener = gameObjectName; }
 
     /// <summary>Sends an event such as REWARDAPPROVEDINFO or HIDDENREWARDED to the listener.</summary>
@@ -144,5 +144,5 @@ public class APUnityPluginSetting
 
 public static class APUnityPlugin
 {
-    public static void ShowAppliPromotionWall(APUnityPluginSetting setting) { Debug.Log("AppliPromotion wall shown"); }
+    public static void ShowAppliPromotionWall(APUnityPluginSetting setting) { AndroidDevice.Log.Add("AppliPromotion wall shown"); }
 }
