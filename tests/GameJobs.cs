@@ -72,6 +72,29 @@ public class GameJobs
     }
 
     [Fact]
+    public void TrapGlassFailsTheStageWithAFoul()
+    {
+        var device = new Device();
+        File.WriteAllText(device.Dir + "/prefs.txt", "i StageClearFlag19=1\n");
+        string output = device.Start(null, "press StartButton", "wait 2", "stage 21", "wait 2", "drag ball ball 540 300 0.3", "touch trap", "wait 6");
+        Assert.Contains("HitsText: 00/02", Device.After(output, "stage 21"));
+        Assert.Contains("Foul/FoulText: FOUL", Device.After(output, "touch trap"));
+        Assert.Contains("FailureReason: [ball in the trap glass]", Device.After(output, "wait 6"));
+    }
+
+    [Fact]
+    public void LoginTimerResetsTheDailyBestOnALaterDayAndAddsTheSecondsOnPauseAndQuit()
+    {
+        var device = new Device();
+        File.WriteAllText(device.Dir + "/prefs.txt", "i YearSave=2020\ni DailyBestSave=500\ni OneLoginSecondSave=99\n");
+        device.Start(null, "wait 3", "pause");
+        string prefs = File.ReadAllText(device.Dir + "/prefs.txt");
+        Assert.Contains("i YearSave=" + DateTime.Today.Year + "\n", prefs);
+        Assert.Contains("i DailyBestSave=0\n", prefs);
+        Assert.Contains("i OneLoginSecondSave=8\n", prefs);
+    }
+
+    [Fact]
     public void VideoRetryGrantsABallOnlyWhenTheVideoFinishes()
     {
         string output = new Device().Start(null, Lines(ToStage1, Repeat(Miss, 12), "wait 4", "press VideoRetryBall", "wait 0.5", "video finished"));
