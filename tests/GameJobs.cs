@@ -75,7 +75,7 @@ public class GameJobs
     public void TrapGlassFailsTheStageWithAFoul()
     {
         var device = new Device();
-        File.WriteAllText(device.Dir + "/prefs.txt", "i StageClearFlag19=1\n");
+        File.WriteAllText(device.Prefs, "i StageClearFlag19=1\n");
         string output = device.Start(null, "press StartButton", "wait 2", "stage 21", "wait 2", "drag ball ball 540 300 0.3", "touch trap", "wait 6");
         Assert.Contains("HitsText: 00/02", Device.After(output, "stage 21"));
         Assert.Contains("Foul/FoulText: FOUL", Device.After(output, "touch trap"));
@@ -86,9 +86,9 @@ public class GameJobs
     public void LoginTimerResetsTheDailyBestOnALaterDayAndAddsTheSecondsOnPauseAndQuit()
     {
         var device = new Device();
-        File.WriteAllText(device.Dir + "/prefs.txt", "i YearSave=2020\ni DailyBestSave=500\ni OneLoginSecondSave=99\n");
+        File.WriteAllText(device.Prefs, "i YearSave=2020\ni DailyBestSave=500\ni OneLoginSecondSave=99\n");
         device.Start(null, "wait 3", "pause");
-        string prefs = File.ReadAllText(device.Dir + "/prefs.txt");
+        string prefs = File.ReadAllText(device.Prefs);
         Assert.Contains("i YearSave=" + DateTime.Today.Year + "\n", prefs);
         Assert.Contains("i DailyBestSave=0\n", prefs);
         Assert.Contains("i OneLoginSecondSave=8\n", prefs);

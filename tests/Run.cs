@@ -30,10 +30,11 @@ public sealed class Device
 {
     public readonly string Dir = Directory.CreateTempSubdirectory("game").FullName;
     public string Country = "US";
+    public string Prefs { get { return Path.Combine(Dir, "prefs.txt"); } }
 
     public string Start(string server, params string[] lines)
     {
-        string args = Path.Combine(AppContext.BaseDirectory, "Start.dll") + " --prefs " + Dir + "/prefs.txt --storage " + Dir + "/storage --country " + Country
+        string args = Path.Combine(AppContext.BaseDirectory, "Start.dll") + " --prefs " + Prefs + " --storage " + Dir + "/storage --country " + Country
             + " --server " + (server ?? "http://127.0.0.1:9");
         var p = Process.Start(new ProcessStartInfo("dotnet", args) { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false });
         foreach (string line in lines) p.StandardInput.WriteLine(line);
