@@ -102,6 +102,7 @@ public class Rules
         {
             var controllers = Enumerable.Range(0, 2).Select(i => new GameObject("Ad" + i).AddComponent<AdController>()).ToArray();
             foreach (AdController c in controllers) { c.adSetting = AdSetting.ReslutInterstitial; c.adType = AdController.AdType.Interstitial; c.Load(null); }
+            bool heard = false; controllers[0].Show(ok => heard = ok); Engine.Frame(); Assert.True(heard);
             int closes = AndroidDevice.Log.Count(l => l == "ad AdMobInterstitial close");
             AdController.CloseAd(AdSetting.ReslutInterstitial);
             Assert.Equal(closes + 2, AndroidDevice.Log.Count(l => l == "ad AdMobInterstitial close"));

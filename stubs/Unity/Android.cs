@@ -1,7 +1,7 @@
 // Stand-in of the device's Java side (not Android): AndroidJavaObject/AndroidJavaClass answer the
 // methods the scripts call on the com.obveza.* classes. It records what was shown, gives the device
 // values set in Values, and sends a pressed dialog or menu button back as the message the code named,
-// on the next frame, as the device does.
+// on the next frame, as the device does; an ad answers load, show and close to the manager and id it was loaded with.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +15,8 @@ namespace UnityEngine
 
     public class AndroidJavaObject : IDisposable
     {
-        protected readonly string className;
+        protected internal readonly string className;
+        internal string adManager, adId;
 
         public AndroidJavaObject(string className, params object[] args)
         {
@@ -23,10 +24,10 @@ namespace UnityEngine
             this.className = className;
         }
 
-        public void Call(string methodName, params object[] args) { AndroidDevice.Answer(className, methodName, args); }
-        public T Call<T>(string methodName, params object[] args) { return (T)AndroidDevice.Answer(className, methodName, args); }
-        public void CallStatic(string methodName, params object[] args) { AndroidDevice.Answer(className, methodName, args); }
-        public T CallStatic<T>(string methodName, params object[] args) { return (T)AndroidDevice.Answer(className, methodName, args); }
+        public void Call(string methodName, params object[] args) { AndroidDevice.Answer(this, methodName, args); }
+        public T Call<T>(string methodName, params object[] args) { return (T)AndroidDevice.Answer(this, methodName, args); }
+        public void CallStatic(string methodName, params object[] args) { AndroidDevice.Answer(this, methodName, args); }
+        public T CallStatic<T>(string methodName, params object[] args) { return (T)AndroidDevice.Answer(this, methodName, args); }
         public void Dispose() { }
     }
 
@@ -89,8 +90,9 @@ namespace UnityEngine
             return true;
         }
 
-        internal static object Answer(string className, string method, object[] a)
+        internal static object Answer(AndroidJavaObject ajo, string method, object[] a)
         {
+            string className = ajo.className;
             string cls = className.Substring(className.LastIndexOf('.') + 1);
             if (className == "com.obveza.utility.UserData")
             {
@@ -115,10 +117,16 @@ namespace UnityEngine
                 Log.Add("ad " + cls + " " + method);
                 if (method == "load")
                 {
-                    string manager = S(a[0]), id = S(a[1]);
+                    string manager = ajo.adManager = S(a[0]), id = ajo.adId = S(a[1]);
                     Send(manager, "OnLoadStart", id);
                     Send(manager, "OnLoadSuccess", id);
                     if (a.Length > 2 && a[2] is bool show && show) { Log.Add("ad " + cls + " shown"); Send(manager, "OnShowSuccess", id); }
+                }
+                else if (ajo.adManager != null && (method == "show" || method == "close"))
+                {
+                    string step = method == "show" ? "OnShow" : "OnClose";
+                    Send(ajo.adManager, step + "Start", ajo.adId);
+                    Send(ajo.adManager, step + "Success", ajo.adId);
                 }
                 return null;
             }
