@@ -360,7 +360,7 @@ namespace UnityEngine
                 IEnumerator top = co.stack.Peek();
                 bool more;
                 try { more = top.MoveNext(); }
-                catch (Exception e) { Debug.LogError("Coroutine: " + e); more = false; co.stack.Clear(); }
+                catch (Exception e) { Debug.LogError("Coroutine: " + e); break; }
                 if (!more) { co.stack.Pop(); continue; }
                 object y = top.Current;
                 if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
