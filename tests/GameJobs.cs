@@ -173,6 +173,6 @@ public class GameJobs
         string output = new Device().Start(null, Lines("press LeaderboardButton", "wait 0.2", ToStage1, Hit, "press SelectButton", "key Escape", "wait 0.5", "press LeaderboardButton"));
         Assert.Contains("device: Google Play Games sign-in succeeded", output);
         Assert.Contains("device: leaderboard YOUR_LEADERBOARD_ID score 420 reported", output);
-        Assert.Contains("device: leaderboard YOUR_LEADERBOARD_ID: 420", output.Substring(output.LastIndexOf("> press LeaderboardButton")));
+        Assert.Contains("device: leaderboard shown\n  device: leaderboard YOUR_LEADERBOARD_ID: 420", output.Substring(output.LastIndexOf("> press LeaderboardButton")));
     }
 }

@@ -106,6 +106,7 @@ namespace GooglePlayGames
         }
         public void ShowLeaderboardUI()
         {
+            AndroidDevice.Log.Add("leaderboard shown");
             foreach (var s in Scores) AndroidDevice.Log.Add("leaderboard " + s.Key + ": " + s.Value);
         }
     }
