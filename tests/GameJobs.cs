@@ -130,6 +130,9 @@ public class GameJobs
         Assert.Contains("url opened: https://www.example.com/help", output);
         Assert.Contains("== scene 0 Title", Device.After(output, "wait 1"));
         Assert.Contains("SoundButton: [sound on]", device.Start(null));
+        output = device.Start(null, Lines(ToStage1, "press PauseButton|press ResetButton|wait 3|drag ball ball 540 300 0.3"));
+        Assert.Contains("== scene 2 Game", Device.After(output, "wait 3"));
+        Assert.Contains("BallCount: ×11", Device.After(output, "drag ball ball 540 300 0.3"));
     }
 
     [Fact]
