@@ -109,6 +109,9 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager> {
         }
 
         list[num].Stop();
+        if (Instance.playingBgmAudioSource == list[num]) {
+            Instance.playingBgmAudioSource = null;
+        }
 
         return list[num];
     }

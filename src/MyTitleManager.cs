@@ -21,7 +21,7 @@ public class MyTitleManager : MonoBehaviour {
 		/*エスケープキー入力で終了処理*/
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			if (Input.GetKey(KeyCode.Escape))
+			if (Input.GetKeyDown(KeyCode.Escape))
 			{
 				ChengeWindow();
 			}

@@ -23,6 +23,9 @@ public class GameJobs
         Assert.Contains("gone: CloseWindow/YesButton: YES", Device.After(output, "wait 0.7"));
         Assert.EndsWith("application quit\n", output);
         Assert.Contains("sound: play bgm0", output);
+        string held = new Device().Start(null, "key Escape 0.2", "wait 0.6");
+        Assert.Contains("CloseWindow/YesButton: YES", held);
+        Assert.DoesNotContain("gone: CloseWindow", Device.After(held, "wait 0.6"));
     }
 
     [Fact]
@@ -59,6 +62,12 @@ public class GameJobs
         Assert.Contains("0/Star: [stars3]", select);
         Assert.Contains("1/Number: 2\n", select);
         Assert.Contains("2/Number: 3 (grey)", select);
+        var device = new Device();
+        File.WriteAllText(device.Prefs, "i StageClearFlag24=1\n");
+        output = device.Start(null, Lines("press StartButton|wait 2|stage 26|wait 2|drag ball ball 540 300 0.3|touch glass 1|wait 2.5", Hit.Replace("glass", "glass 2"), "press SelectButton|wait 2"));
+        select = output.Substring(output.IndexOf("> press SelectButton"));
+        Assert.Contains("25/Star: [stars3]", select);
+        Assert.Contains("26/Number: 27\n", select);
     }
 
     [Fact]

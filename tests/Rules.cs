@@ -149,4 +149,19 @@ public class Rules
         Assert.Null(RankingService.UpdateScore(string.Empty, 1, null, jo => failed.Add("score"), null));
         Assert.Equal(new[] { "login", "name", "int", "score" }, failed);
     }
+
+    [Fact]
+    public void AStoppedBackgroundTrackPlaysAgain()
+    {
+        var audio = new GameObject("AudioManager").AddComponent<AudioManager>();
+        var bgm = new UnityEngine.Audio.AudioMixerGroup();
+        var source = audio.gameObject.AddComponent<AudioSource>();
+        source.outputAudioMixerGroup = bgm;
+        Set(audio, "mixerBgmGroup", bgm);
+        Set(audio, "audioSourceList", new List<AudioSource> { source });
+        AudioManager.Play(Audio.BgmGame);
+        AudioManager.Stop(Audio.BgmGame);
+        AudioManager.Play(Audio.BgmGame);
+        Assert.True(source.isPlaying);
+    }
 }
