@@ -44,6 +44,9 @@ public class RankingManager : MonoBehaviour
     [SerializeField]
     private InputField inputField;
 
+    // Counts the loads, so a reply to a load that a later one replaced is dropped.
+    private int loadNumber;
+
     public static int TotatlScore
     {
         get { return PlayerPrefs.GetInt(TotatlScoreSave); }
@@ -65,8 +68,8 @@ public class RankingManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Empty input is ignored. The name is saved locally and sent to the server without waiting, so
-    /// the reload below can run before the server has applied the new name.
+    /// Empty input is ignored. The name is saved locally and sent to the server, and the list is
+    /// reloaded once the server has answered.
     /// </summary>
     public void NameSet()
     {
@@ -74,9 +77,7 @@ public class RankingManager : MonoBehaviour
         {
             UserName = inputField.text;
 
-            RankingService.UpdateName(inputField.text, null, null, null);
-
-            GenerateItemHigh();
+            RankingService.UpdateName(inputField.text, null, null, jo => GenerateItemHigh());
 
             inputField.text = string.Empty;
         }
@@ -114,8 +115,10 @@ public class RankingManager : MonoBehaviour
             rankingItemList = new List<RankingItem>();
         }
 
+        int thisLoad = ++loadNumber;
         RankingService.LoadRankingScore(m =>
         {
+            if (thisLoad != loadNumber) return;
             // A null reply, an empty list or a null first entry returns early. The header then
             // keeps the text set above and no rows are built.
             if (m == null || m.list.Length == 0 || m.list[0] == null) return;
@@ -198,8 +201,10 @@ public class RankingManager : MonoBehaviour
             rankingItemList = new List<RankingItem>();
         }
 
+        int thisLoad = ++loadNumber;
         RankingService.LoadRankingTotal(m =>
         {
+            if (thisLoad != loadNumber) return;
             if (m == null || m.list.Length == 0 || m.list[0] == null) return;
             for (int i = 0, max = m.list.Length; i < max; i++)
             {
@@ -271,8 +276,10 @@ public class RankingManager : MonoBehaviour
             rankingItemList = new List<RankingItem>();
         }
 
+        int thisLoad = ++loadNumber;
         RankingService.LoadRankingInt01(m =>
         {
+            if (thisLoad != loadNumber) return;
             if (m == null || m.list.Length == 0 || m.list[0] == null) return;
             for (int i = 0, max = m.list.Length; i < max; i++)
             {
