@@ -35,7 +35,7 @@ public class ImageChange : MonoBehaviour {
         // 表情変化の時間を更新
         changeTimer -= Time.deltaTime;
         // 表情変化の時間になったら
-        if (changeTimer < 0) {
+        if (changeTimer < 0 && motionList.Count > 0) {
             // 表情を変える s
             image.sprite = motionList[count];
             count++;

@@ -57,6 +57,7 @@ public class TransformAnimation : MonoBehaviour {
 			// A timeMax of zero or less means no limit.
 			if(timeMax > 0 && time > timeMax){
 				enabled = false;
+				yield break;
 			}
 		}
 	}

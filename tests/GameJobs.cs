@@ -92,15 +92,15 @@ public class GameJobs
     }
 
     [Fact]
-    public void LoginTimerResetsTheDailyBestOnALaterDayAndAddsTheSecondsOnPauseAndQuit()
+    public void LoginTimerResetsTheDailyBestOnALaterDayAndCountsEachSecondOnceOverPauseResumeAndQuit()
     {
         var device = new Device();
         File.WriteAllText(device.Prefs, "i YearSave=2020\ni DailyBestSave=500\ni OneLoginSecondSave=99\n");
-        device.Start(null, "wait 3", "pause");
+        device.Start(null, "wait 3", "pause", "resume", "wait 2");
         string prefs = File.ReadAllText(device.Prefs);
         Assert.Contains("i YearSave=" + DateTime.Today.Year + "\n", prefs);
         Assert.Contains("i DailyBestSave=0\n", prefs);
-        Assert.Contains("i OneLoginSecondSave=8\n", prefs);
+        Assert.Contains("i OneLoginSecondSave=6\n", prefs);
     }
 
     [Fact]

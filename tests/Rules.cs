@@ -164,4 +164,18 @@ public class Rules
         AudioManager.Play(Audio.BgmGame);
         Assert.True(source.isPlaying);
     }
+
+    [Fact]
+    public void AnAnimationStopsMovingPastItsTimeMax()
+    {
+        var anim = new GameObject("Slide").AddComponent<TransformAnimation>();
+        Set(anim, "animationCurve", new AnimationCurve(new Keyframe(0f, 1f)));
+        Set(anim, "direction", new Vector3(1f, 0f, 0f));
+        Set(anim, "timeMax", 0.1f);
+        for (int i = 0; i < 10; i++) Engine.Frame();
+        float x = anim.transform.position.x;
+        Engine.Frame();
+        Assert.Equal(x, anim.transform.position.x);
+        UnityEngine.Object.Destroy(anim.gameObject);
+    }
 }
