@@ -1,6 +1,6 @@
 /*
- * Achievement ids, each labelled with its key. The local and user clear members share the values
- * 50 and 100, so a number alone can't tell them apart.
+ * Achievement ids, each labelled with its key. Each member has its own value, so a value leads to
+ * one label.
  */
 using UnityEngine;
 
@@ -10,9 +10,9 @@ public enum GooglePlayGamesAchievementId {
 	[Cross.EnumLabel("ACHIEVEMENT_ID_LOCAL_STAGE_CLEAR_100")]
 	LocalStageClear100 = 100,
 	[Cross.EnumLabel("ACHIEVEMENT_ID_USER_STAGE_CLEAR_50")]
-	UserStageClear50 = 50,
+	UserStageClear50 = 150,
 	[Cross.EnumLabel("ACHIEVEMENT_ID_USER_STAGE_CLEAR_100")]
-	UserStageClear100 = 100,
+	UserStageClear100 = 200,
 	[Cross.EnumLabel("ACHIEVEMENT_ID_STAGE_CREATE")]
 	StageCreate = 1,
 }
