@@ -59,6 +59,16 @@ public class OnlineJobs
         File.WriteAllText(data, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")).Replace("2099-12-31T23:59:59", "2020-01-31T23:59:59"));
         using (var expired = new Server(data))
             Assert.DoesNotContain("device: dialog", new Device().Start(expired.Url));
+        File.WriteAllText(data, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")).Replace("\"centerActive\": 0,",
+            "\"centerActive\": 1, \"centerText\": \"サイト\", \"centerTextEn\": \"Site\", \"centerType\": 1, \"centerString\": \"https://www.example.com/site\",")
+            .Replace("\"rightType\": 0", "\"rightType\": 1, \"rightString\": \"https://www.example.com/more\""));
+        using (var three = new Server(data))
+        {
+            string output = new Device().Start(three.Url, "dialog neutral");
+            Assert.Contains("buttons: Open | Site | Close", output);
+            Assert.Contains("url opened: https://www.example.com/site", Device.After(output, "dialog neutral"));
+            Assert.Contains("url opened: https://www.example.com/more", new Device().Start(three.Url, "dialog negative"));
+        }
     }
 
     [Fact]

@@ -125,6 +125,29 @@ public class Rules
     }
 
     [Fact]
+    public void EachServerDialogCountsItsOwnShows()
+    {
+        GameObject device = Device("US", "5");
+        device.AddComponent<AlertDialog>();
+        PlayerPrefs.DeleteAll();
+        DialogJsonObject.DialogDto Dto(int id, int count) => new DialogJsonObject.DialogDto { id = id, active = 1, countryType = 0, countType = count,
+            startDatetime = DateTime.Now.AddDays(-1), endDatetime = DateTime.Now.AddDays(1), titleEn = "Dialog" + id, leftTextEn = "OK" };
+        Set(typeof(ServerDataDialogBase), "DialogJsonObject", new DialogJsonObject { list = new[] { Dto(1, 0), Dto(2, 1) } });
+        try
+        {
+            ServerDataDialogNormal first = Asleep<ServerDataDialogNormal>(), second = Asleep<ServerDataDialogNormal>();
+            Set(first, "dialogId", (DialogId)1);
+            Set(second, "dialogId", (DialogId)2);
+            int before = AndroidDevice.Log.Count;
+            second.ShowDialog();
+            first.ShowDialog();
+            second.ShowDialog();
+            Assert.Equal(new[] { "Dialog2", "Dialog1" }, AndroidDevice.Log.Skip(before).Where(l => l.StartsWith("dialog")).Select(l => l.Split('"')[1]));
+        }
+        finally { Set(typeof(ServerDataDialogBase), "DialogJsonObject", null); UnityEngine.Object.Destroy(device); }
+    }
+
+    [Fact]
     public void StoredImagesTurnIntoTexturesByName()
     {
         byte[] png = { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 0, 0, 0, 13, (byte)'I', (byte)'H', (byte)'D', (byte)'R', 0, 0, 0, 7, 0, 0, 0, 3 };

@@ -13,10 +13,9 @@ namespace Cross.Android
     public abstract class ServerDataDialogBase : MonoBehaviour
     {
         /// <summary>
-        /// A single PlayerPrefs key shared by every dialog ID and every subclass, so show counts
-        /// are not kept separately per dialog.
+        /// The PlayerPrefs key of this dialog ID's show count, so each dialog counts on its own.
         /// </summary>
-        const string CountTypeKey = "Cross.ServerDataDialogBase.CountTypeKey";
+        string CountTypeKey { get { return "Cross.ServerDataDialogBase.CountTypeKey" + (int)DialogId; } }
 
         #region FiledValue
         [SerializeField]
