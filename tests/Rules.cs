@@ -201,4 +201,11 @@ public class Rules
         Assert.Equal(x, anim.transform.position.x);
         UnityEngine.Object.Destroy(anim.gameObject);
     }
+
+    [Fact]
+    public void AppendKeepsTheBaseAndTheGivenStrings()
+    {
+        Assert.Equal("a", "a".Append());
+        Assert.Equal("bc", "".Append("b", null, "c"));
+    }
 }

@@ -20,11 +20,10 @@ namespace Cross
         /// <param name="text">追加する文字配列</param>
         public static string Append(this string top, params string[] text)
         {
-            // Returns empty rather than top when top is null or empty or when nothing is given to
-            // add, so "a".Append() yields "" and not "a".
-            if (string.IsNullOrEmpty(top) || text == null || text.Length <= 0)
+            // A null top counts as empty, and with nothing given to add top is returned as it is.
+            if (text == null || text.Length <= 0)
             {
-                return string.Empty;
+                return top ?? string.Empty;
             }
             var sb = new StringBuilder();
             sb.Append(top);
@@ -193,12 +192,12 @@ namespace Cross
         {
             if (string.IsNullOrEmpty(before)) { return before; }
             if (after == null || after.Length <= 0) { return before; }
-            for (int i = 0, max = after.Length; i < max; i++)
+            for (int i = after.Length - 1; i >= 0; i--)
             {
                 if (string.IsNullOrEmpty(after[i])) { continue; }
-                // Placeholders are "#0", "#1" and so on, filled in index order. "#1" also matches
-                // the start of "#10", so with eleven or more values "#10" is already changed by
-                // the value at index 1. Null or empty values leave their placeholder in place.
+                // Placeholders are "#0", "#1" and so on, filled from the last index down, so "#10"
+                // is filled before "#1" could match its start. Null or empty values leave their
+                // placeholder in place.
                 before = before.Replace(ReplaceWord + i, after[i]);
             }
             return before;
