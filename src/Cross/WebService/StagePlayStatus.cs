@@ -72,7 +72,7 @@ namespace Cross.WebService
 		{
 			// History type 1 is used with the player's generateId as string01 and stageId and
 			// stageVer in int01 and int02.
-			Service.InsertCommonHistory(1, Utility.GenerateId, null, null, stageId, stageVer, int03, int04, int05, int06, int07, int08, int09, int10,
+			Service.InsertCommonHistory(1, Utility.GenerateId, string02, string03, stageId, stageVer, int03, int04, int05, int06, int07, int08, int09, int10,
 				int11, int12, int13, int14, int15, int16, int17, int18, int19, int20,
 			    int21, int22, int23, int24, int25, int26, int27, int28, int29, int30, success, failure, @finally);
 		}
