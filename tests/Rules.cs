@@ -93,6 +93,17 @@ public class Rules
     }
 
     [Fact]
+    public void AdTableLoadReportsOnceWithoutAServer()
+    {
+        JsonManager.Host = "http://127.0.0.1:9";
+        PlayerPrefs.DeleteAll();
+        int reports = 0;
+        AdManager.LoadAdTable(table => reports++);
+        for (int i = 0; i < 3; i++) { while (WWW.InFlight > 0) Thread.Sleep(2); Engine.Frame(); }
+        Assert.Equal(1, reports);
+    }
+
+    [Fact]
     public void CloseAdAndRemoveAdReachEveryRegisteredController()
     {
         var go = new GameObject("AdManager");

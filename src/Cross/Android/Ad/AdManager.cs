@@ -170,8 +170,11 @@ namespace Cross.Android.Ad {
 				result(AdTable);
 				return;
 			}
+			// Set once success or failure has run, so the final callback does not report again.
+			bool reported = false;
 			LoadAdTable(
 			delegate(JsonOperation jm) {
+				reported = true;
 				if (jm == null) {
 					IsConnect = false;
 					if (result != null) { result(null); }
@@ -186,14 +189,16 @@ namespace Cross.Android.Ad {
 				}
 				IsConnect = AdTable != null;
 
-				// Saving is guarded so that a PlayerPrefs error does not stop the result callback.
+				// Saving is guarded so that a PlayerPrefs error does not stop the result callback. A
+				// table that failed to parse leaves the stored copy as it was.
 				try {
-					OldAdTable = AdTable;
+					if (AdTable != null) { OldAdTable = AdTable; }
 				} catch {
 				}
 
 				if (result != null) { result(AdTable); }
 			}, delegate(JsonOperation jm) {
+				reported = true;
 				// Runs only when nothing has been set yet, so the cached copy never replaces a
 				// fresh table. It may still be null.
 				if (AdTable == null) {
@@ -203,9 +208,9 @@ namespace Cross.Android.Ad {
 					if (result != null) { result(AdTable); }
 				}
 			}, delegate(JsonOperation jm) {
-				// The same fallback on the final callback. When AdTable is already set it does
-				// nothing, so result is not called twice.
-				if (AdTable == null) {
+				// The same fallback on the final callback, only when neither success nor failure
+				// has run, so result is not called twice.
+				if (AdTable == null && !reported) {
 					IsConnect = false;
 					AdTable = OldAdTable;
 
