@@ -1936,10 +1936,6 @@ namespace Cross.Android.Ad
                     }
                     else
                     {
-                        // In the offline Dialog case, logging also replaces adAndroidJavaObject
-                        // with a new ObveZa object, so calling Log has a side effect on the
-                        // active plugin.
-                        adAndroidJavaObject = new ObveZa(adType, Finally);
                         message += " : " + "ObveZa";
                     }
 
