@@ -1610,16 +1610,15 @@ namespace Cross.Android.Ad
                     break;
                 case AdType.Dialog:
 
-                    if (alertDialog != null && alertDialog.neutralButton != null)
+                    if (alertDialog != null && alertDialog.neutralButton != null && Status != null)
                     {
                         // Button labels for the dialog come from the table row. Neutral is always
-                        // overwritten, while positive and negative keep their own text when the
-                        // row's field is empty. This assumes Status and both other buttons are
-                        // non-null whenever a neutral button exists.
+                        // overwritten, while positive and negative, where they exist, keep their
+                        // own text when the row's field is empty.
                         alertDialog.neutralButton.text = Status.string02;
 
-                        alertDialog.positiveButton.text = !string.IsNullOrEmpty(Status.string03) ? Status.string03 : alertDialog.positiveButton.text;
-                        alertDialog.negativeButton.text = !string.IsNullOrEmpty(Status.string04) ? Status.string04 : alertDialog.negativeButton.text;
+                        if (alertDialog.positiveButton != null) alertDialog.positiveButton.text = !string.IsNullOrEmpty(Status.string03) ? Status.string03 : alertDialog.positiveButton.text;
+                        if (alertDialog.negativeButton != null) alertDialog.negativeButton.text = !string.IsNullOrEmpty(Status.string04) ? Status.string04 : alertDialog.negativeButton.text;
 
                     }
 
