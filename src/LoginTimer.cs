@@ -96,8 +96,6 @@ public class LoginTimer : MonoBehaviour
     }
 
     private float time;
-    // The whole seconds already added, so each pause, resume and quit adds only the seconds since.
-    private int countedSeconds;
 
     private void Update()
     {
@@ -109,16 +107,15 @@ public class LoginTimer : MonoBehaviour
 
     private void OnApplicationQuit()
     {
-        // Only whole seconds are added, with the fraction dropped, so 12.9 adds 12.
-        OneLoginSecond += Mathf.FloorToInt(time) - countedSeconds;
-        countedSeconds = Mathf.FloorToInt(time);
+        // The session's whole seconds since startup, with the fraction dropped, so 12.9 gives 12.
+        // Start set the count to 0, so each pause, resume and quit counts every second once.
+        OneLoginSecond = Mathf.FloorToInt(time);
         PlayerPrefs.Save();
     }
 
     private void OnApplicationPause(bool pause)
     {
-        OneLoginSecond += Mathf.FloorToInt(time) - countedSeconds;
-        countedSeconds = Mathf.FloorToInt(time);
+        OneLoginSecond = Mathf.FloorToInt(time);
         PlayerPrefs.Save();
     }
 
