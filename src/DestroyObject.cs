@@ -8,6 +8,6 @@ public class DestroyObject : MonoBehaviour {
 	/// Destroys the whole object after the serialized delay in seconds.
 	/// </summary>
 	void Start () {
-        Object.Destroy(gameObject, destroyTime);;
+        Object.Destroy(gameObject, destroyTime);
     }
 }

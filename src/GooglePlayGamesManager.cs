@@ -70,10 +70,7 @@ public class GooglePlayGamesManager : SingletonDontDestroy<GooglePlayGamesManage
 
 	public static void GooglePlayScoreSet(int score,string id)
 	{
-		long s = (long)score;
-		string i = id;
-
-		Social.ReportScore(s,i,(bool success)=>{
+		Social.ReportScore(score,id,(bool success)=>{
 			Debug.Log("login: " + success);
 
 			if(success){
