@@ -121,7 +121,7 @@ public class RankingManager : MonoBehaviour
             if (thisLoad != loadNumber) return;
             // A null reply or list, an empty list or a null first entry returns early. The header then
             // keeps the text set above and no rows are built.
-            if (m == null || m.list == null || m.list.Length == 0 || m.list[0] == null) return;
+            if (m == null || Cross.CollectionsCustom.IsNullOrEmpty(m.list) || m.list[0] == null) return;
             for (int i = 0, max = m.list.Length; i < max; i++)
             {
                 if (m.list[i] == null) continue;
@@ -205,7 +205,7 @@ public class RankingManager : MonoBehaviour
         RankingService.LoadRankingTotal(m =>
         {
             if (thisLoad != loadNumber) return;
-            if (m == null || m.list == null || m.list.Length == 0 || m.list[0] == null) return;
+            if (m == null || Cross.CollectionsCustom.IsNullOrEmpty(m.list) || m.list[0] == null) return;
             for (int i = 0, max = m.list.Length; i < max; i++)
             {
                 if (m.list[i] == null) continue;
@@ -280,7 +280,7 @@ public class RankingManager : MonoBehaviour
         RankingService.LoadRankingInt01(m =>
         {
             if (thisLoad != loadNumber) return;
-            if (m == null || m.list == null || m.list.Length == 0 || m.list[0] == null) return;
+            if (m == null || Cross.CollectionsCustom.IsNullOrEmpty(m.list) || m.list[0] == null) return;
             for (int i = 0, max = m.list.Length; i < max; i++)
             {
                 if (m.list[i] == null) continue;

@@ -174,9 +174,9 @@ namespace Cross.WebService
 		public static void LoadRanking()
 		{
 			// ReSharper disable AssignNullToNotNullAttribute
-			LoadRankingScore(m => { if (m == null || m.list == null || m.list.Length == 0 || m.list[0] == null) return; UnityEngine.Debug.Log("TEST"); });
+			LoadRankingScore(m => { if (m == null || CollectionsCustom.IsNullOrEmpty(m.list) || m.list[0] == null) return; UnityEngine.Debug.Log("TEST"); });
 
-			LoadRankingTotal(m => { if (m == null || m.list == null || m.list.Length == 0 || m.list[0] == null) return; UnityEngine.Debug.Log("TEST"); });
+			LoadRankingTotal(m => { if (m == null || CollectionsCustom.IsNullOrEmpty(m.list) || m.list[0] == null) return; UnityEngine.Debug.Log("TEST"); });
 			// ReSharper restore AssignNullToNotNullAttribute
 		}
 
